@@ -74,11 +74,11 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
                 // without touching Errors.
                 if (p != null && p.Required && !p.IsDifferentValues)
                 {
-                    // A duplicate area ID returns early without calling errors.Validate, so Errors
-                    // keeps this parameter's previous state.
+                    // A duplicate area ID is recorded as a failure too, so Save stays disabled.
                     var checkIdNumber = this.CheckIdNumber(vm, p, content1);
                     if (checkIdNumber != null)
                     {
+                        errors.Validate(guid, false);
                         return checkIdNumber;
                     }
 

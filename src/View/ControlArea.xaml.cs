@@ -1,4 +1,7 @@
+using System.Windows;
 using System.Windows.Controls;
+using GalaSoft.MvvmLight.Ioc;
+using Zenvavan.TalvaVel.Tools.Area.ViewModel;
 
 namespace Zenvavan.TalvaVel.Tools.UI.View
 {
@@ -10,6 +13,12 @@ namespace Zenvavan.TalvaVel.Tools.UI.View
         public ControlArea()
         {
             InitializeComponent();
+        }
+
+        /// <summary>Tells the tree's view model which group or plan is selected.</summary>
+        private void Categories_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            SimpleIoc.Default.GetInstance<Vm_area>().Selected = e.NewValue;
         }
     }
 }

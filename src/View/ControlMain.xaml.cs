@@ -218,6 +218,40 @@ namespace Zenvavan.TalvaVel.Tools.UI.View
         });
       });
 
+      GalaSoft.MvvmLight.Messaging.Messenger.Default.Register<GalaSoft.MvvmLight.ViewModelBase>(this, WindowType.GroupProperty, w =>
+      {
+        CachedDocs.RunExt(docs =>
+        {
+          try
+          {
+            BaseGroup baseGroup = null;
+            GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(new Action<BaseGroup>(vm => baseGroup = vm));
+            if (baseGroup == null)
+            {
+              return;
+            }
+
+            if (!IsCheckConfig.HasValue)
+              Tools.Model.Licence.CheckConfig();
+
+            var lic = 0;
+            GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(new Action<int>(d => lic = (isTest) ? 1 : d));
+            if (lic != 1)
+            {
+              return;
+            }
+
+            var win = new WindowBaseGroup();
+            win.Initialize(docs, baseGroup);
+            win.ShowDialog();
+          }
+          finally
+          {
+            w.Cleanup();
+          }
+        });
+      });
+
       GalaSoft.MvvmLight.Messaging.Messenger.Default.Register<GalaSoft.MvvmLight.ViewModelBase>(this, WindowType.AddSchedule, w =>
       {
         CachedDocs.RunExt(docs =>
@@ -376,10 +410,6 @@ namespace Zenvavan.TalvaVel.Tools.UI.View
             {
               return;
             }
-
-            // The result is discarded. This call can still show the "already placed" message, and
-            // the area window opens afterwards regardless.
-            ServiceAddSheetPlans(docs.Doc);
 
             var win = new WindowAddArea();
             win.Initialize(docs, baseGroup);
@@ -732,9 +762,8 @@ namespace Zenvavan.TalvaVel.Tools.UI.View
       {
         try
         {
-          // CreateNew fails when TEMP_FILE already exists, so a leftover file from an earlier run
-          // makes this return false.
-          using (var tempFile = new FileStream(tempFilePath, FileMode.CreateNew, FileAccess.Write))
+          // Create overwrites a TEMP_FILE left behind by an earlier run.
+          using (var tempFile = new FileStream(tempFilePath, FileMode.Create, FileAccess.Write))
           {
             tempFile.WriteByte(0xff);
           }

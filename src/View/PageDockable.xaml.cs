@@ -16,7 +16,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.View
     /// <summary>
     /// Interaction logic for PageDockable.xaml
     /// </summary>
-    public partial class PageDockable : Page, IDockablePaneProvider
+    public partial class PageDockable : PageForDockable, IDockablePaneProvider
     {
         /// <summary>
         /// Captured once, when the type is first used, and shared by every page instance.

@@ -6,7 +6,7 @@ using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight;
 using Autodesk.Revit.DB;
-using Zenvavan.CachedDocs;
+using static Zenvavan.CachedDocs;
 using Zenvavan.TalvaVel.Tools.Area.Model;
 using Zenvavan.TalvaVel.Tools.Area.ViewModel;
 

@@ -7,7 +7,7 @@ using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using Autodesk.Revit.DB;
-using Zenvavan.CachedDocs;
+using static Zenvavan.CachedDocs;
 
 
 namespace Zenvavan.TalvaVel.Tools.UI.View

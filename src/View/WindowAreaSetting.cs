@@ -5,6 +5,8 @@ using Zenvavan.TalvaVel.Tools.Setting;
 using Zenvavan.TalvaVel.Tools.Setting.ViewModel;
 using Zenvavan.TalvaVel.Tools.UI.View;
 using System;
+using System.Linq;
+using Zenvavan.TalvaVel.Tools.Model.Parameter;
 using System.Windows;
 
 
@@ -83,6 +85,15 @@ namespace Zenvavan.TalvaVel.Tools.UI.View
         public void Initialize(Zenvavan.CachedDocs.Documents docs)
         {
             ((Vm_parameters)SimpleIoc.Default.GetInstance<Vm_areaParameters>()).Initialize(docs);
+        }
+
+        /// <summary>Puts the code chosen in the project type's code list into the category-code parameter.</summary>
+        private void Category_Click(object sender, RoutedEventArgs e)
+        {
+            var vm = SimpleIoc.Default.GetInstance<Vm_areaParameters>();
+            var window = new WindowCodeList(vm.Docs.Doc, vm.Data);
+            if (window.ShowDialog() == true && window.SelCategory != null)
+                vm.Parameters.First(p => p.Guid == ListOfParameters.Get.CategoryCode.Guid).Value = window.SelCategory.Code;
         }
     }
 }

@@ -70,11 +70,10 @@ namespace Zenvavan.TalvaVel.Tools.UI.View
                 Close();
             }
         }
-        /// <summary>
-        /// Takes documents and a group but currently passes nothing to the view model.
-        /// </summary>
         public void Initialize(Zenvavan.CachedDocs.Documents docs, Zenvavan.TalvaVel.Tools.Area.Model.BaseGroup baseGroup)
-        { }
+        {
+            SimpleIoc.Default.GetInstance<Vm_groupProperty>().Initialize(docs, baseGroup);
+        }
          
     }
 }

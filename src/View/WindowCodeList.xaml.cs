@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Zenvavan.CachedDocs;
+using static Zenvavan.CachedDocs;
 using Zenvavan.TalvaVel.Tools.Model.Parameter;
 using Category = Zenvavan.TalvaVel.Tools.Model.Parameter.Category;
 

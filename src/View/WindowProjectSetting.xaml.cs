@@ -1,4 +1,4 @@
-using Zenvavan.CachedDocs;
+using static Zenvavan.CachedDocs;
 using Zenvavan.TalvaVel.Tools.Setting.ViewModel;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;

@@ -1,4 +1,4 @@
-using Zenvavan.CachedDocs;
+using static Zenvavan.CachedDocs;
 using Zenvavan.TalvaVel.Tools.Model;
 using Zenvavan.TalvaVel.Tools.Setting.Model;
 using Zenvavan.TalvaVel.Tools.Setting.ViewModel;

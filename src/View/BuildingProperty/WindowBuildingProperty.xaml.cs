@@ -1,4 +1,4 @@
-using Zenvavan.CachedDocs;
+using static Zenvavan.CachedDocs;
 using Zenvavan.Operation;
 using Zenvavan.TalvaVel.Tools.Area.Model;
 using Zenvavan.TalvaVel.Tools.Area.ViewModel;
