@@ -21,7 +21,7 @@ namespace Zenvavan.TalvaVel.Tools.UI
                 {
                     // Registered just before the modal dialog so the window can pull the
                     // documents, and dropped when it closes.
-                    Messenger.Default.Register<Action<Documents>>(this, (d) => { d(docs); });
+                    Messenger.Default.Register<Action<Documents>>(this, (d) => { d(docs); }, true);
                     new WindowAddAreaPlanAnotherSchema().ShowDialog();                   
                     Messenger.Default.Unregister(this);
                 }

@@ -80,15 +80,15 @@ namespace Zenvavan.TalvaVel.Tools.UI
 
 
                 // Each registration uses its own token, so each can be removed separately after
-                // the dialog closes.
+                // the dialog closes. The answers capture locals, so the messenger keeps them alive.
                 Messenger.Default.Register<Action<ElementId>>(docs.Doc.ActiveView.Id,
-                    (e) => { e(docs.Doc.ActiveView.Id); });
+                    (e) => { e(docs.Doc.ActiveView.Id); }, true);
 
                 Messenger.Default.Register<Action<List<ElementId>>>(areas,
-                   (e) => { e(areas); });
+                   (e) => { e(areas); }, true);
 
 
-                Messenger.Default.Register<Action<Documents>>(this, (d) => { d(docs); });
+                Messenger.Default.Register<Action<Documents>>(this, (d) => { d(docs); }, true);
 
                 WindowAreaSetting wrp = new WindowAreaSetting();
                 wrp.Initialize(docs);

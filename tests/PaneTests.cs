@@ -21,7 +21,7 @@ namespace Zenvavan.TalvaVel.Tests
         {
             Documents updated = null;
             var listener = new object();
-            Messenger.Default.Register<Documents>(listener, UpdateType.UpdateLightSchemeName, d => updated = d);
+            Messenger.Default.Register<Documents>(listener, UpdateType.UpdateLightSchemeName, d => updated = d, true);
             SimpleIoc.Default.Register<Vm_area>();
             var area = SimpleIoc.Default.GetInstance<Vm_area>();
             area.Register();

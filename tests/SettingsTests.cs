@@ -21,7 +21,7 @@ namespace Zenvavan.TalvaVel.Tests
 
         public void Dispose() => Messenger.Default.Unregister(answers);
 
-        private void AnswerView(ElementId id) => Messenger.Default.Register<Action<ElementId>>(answers, a => a(id));
+        private void AnswerView(ElementId id) => Messenger.Default.Register<Action<ElementId>>(answers, a => a(id), true);
 
         private static void Set(Vm_parameters vm, Tools.Model.Parameter.Parameter parameter, string value)
             => vm.Parameters.Single(x => x.Guid == parameter.Guid).Value = value;
