@@ -36,25 +36,10 @@ namespace Zenvavan.TalvaVel.Tools.Area.ViewModel
             this.docs = docs;
             plans = group.Items.Select(i => docs.Doc.GetElement(i.Id)).Where(e => e != null).ToList();
             Parameters.Clear();
-            foreach (var template in List)
-            {
-                var p = template.Copy();
-                var values = plans.Select(p.ReadFrom).Distinct().ToList();
-                p.Value = values.Count == 1 ? values[0] : null;
-                p.IsDifferentValues = values.Count > 1;
-                Parameters.Add(p);
-            }
+            Parameter.Read(List, plans).ForEach(Parameters.Add);
         }
 
-        public void Save()
-        {
-            Utility.Transact(docs.Doc, "Building properties", () =>
-            {
-                foreach (var plan in plans)
-                    foreach (var p in Parameters.Where(p => !p.IsDifferentValues))
-                        p.WriteTo(plan);
-            });
-        }
+        public void Save() => Utility.Transact(docs.Doc, "Building properties", () => Parameter.Write(Parameters, plans));
     }
 
     /// <summary>Israel and Russia projects.</summary>

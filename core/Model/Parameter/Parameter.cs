@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using Autodesk.Revit.DB;
 using GalaSoft.MvvmLight;
 using Zenvavan.Service;
@@ -41,8 +43,24 @@ namespace Zenvavan.TalvaVel.Tools.Model.Parameter
             }
         }
 
-        /// <summary>A fresh row of this parameter, without a value.</summary>
-        public Parameter Copy() => new Parameter(Guid, Name, ParameterType, Required);
+        /// <summary>Fresh rows of the list with the elements' values; mixed values are marked and left empty.</summary>
+        public static List<Parameter> Read(IEnumerable<Parameter> list, ICollection<Element> elements)
+            => list.Select(template =>
+            {
+                var p = new Parameter(template.Guid, template.Name, template.ParameterType, template.Required);
+                var values = elements.Select(p.ReadFrom).Distinct().ToList();
+                p.Value = values.Count == 1 ? values[0] : null;
+                p.IsDifferentValues = values.Count > 1;
+                return p;
+            }).ToList();
+
+        /// <summary>Writes every value that is not an untouched mixed one to each element.</summary>
+        public static void Write(IEnumerable<Parameter> parameters, IEnumerable<Element> elements)
+        {
+            foreach (var element in elements)
+                foreach (var p in parameters.Where(p => !p.IsDifferentValues))
+                    p.WriteTo(element);
+        }
 
         /// <summary>The element's value of this parameter as text, or null when it has none.</summary>
         public string ReadFrom(Element element)

@@ -34,26 +34,13 @@ namespace Zenvavan.TalvaVel.Tools.Setting.ViewModel
         /// <summary>Writes the values; runs inside the Save transaction.</summary>
         protected abstract void SaveValues();
 
-        /// <summary>Lists the parameters with the elements' values; mixed values are marked and left empty.</summary>
+        /// <summary>Lists the parameters with the elements' values.</summary>
         protected void Load(IEnumerable<Parameter> list, ICollection<Element> elements)
         {
             Parameters.Clear();
-            foreach (var template in list)
-            {
-                var p = template.Copy();
-                var values = elements.Select(p.ReadFrom).Distinct().ToList();
-                p.Value = values.Count == 1 ? values[0] : null;
-                p.IsDifferentValues = values.Count > 1;
-                Parameters.Add(p);
-            }
+            Parameter.Read(list, elements).ForEach(Parameters.Add);
         }
 
-        /// <summary>Writes every value that is not an untouched mixed one to each element.</summary>
-        protected void Write(IEnumerable<Element> elements)
-        {
-            foreach (var element in elements)
-                foreach (var p in Parameters.Where(p => !p.IsDifferentValues))
-                    p.WriteTo(element);
-        }
+        protected void Write(IEnumerable<Element> elements) => Parameter.Write(Parameters, elements);
     }
 }
