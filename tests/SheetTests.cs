@@ -57,6 +57,9 @@ namespace Zenvavan.TalvaVel.Tests
             vm.Initialize(p.Docs, new[] { p.Gross1, p.Gross2, p.Rent1 }.Select(v => new Item(v, ItemType.Floor)));
             foreach (var item in vm.Plans)
                 item.IsChecked = true;
+            // MvvmLight's commands hold their actions weakly: Add must still run after a collection.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             vm.Add.Execute(null);
 
             var plans = new[] { p.Gross1, p.Gross2, p.Rent1 };

@@ -5,12 +5,7 @@ namespace LicenceWatchClientCom
     {
         public LicenceClient(string server, string userName)
         {
-            Server = server;
-            UserName = userName;
         }
-
-        public string Server { get; }
-        public string UserName { get; }
 
         /// <summary>Asks the server for a licence: the stand-in never grants one.</summary>
         public bool RequestLicence() => false;

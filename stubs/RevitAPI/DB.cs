@@ -47,29 +47,19 @@ namespace Autodesk.Revit.DB
         public string Name { get; }
     }
 
-    public class Definition
-    {
-        internal Definition(string name) { Name = name; }
-        public string Name { get; }
-    }
-
     public class Parameter
     {
         private readonly Element owner;
         private object value;
-        internal Parameter(Element owner, Guid guid, string name, StorageType type)
+        internal Parameter(Element owner, StorageType type)
         {
-            this.owner = owner; GUID = guid; Definition = new Definition(name); StorageType = type;
+            this.owner = owner; StorageType = type;
         }
-        public Guid GUID { get; }
-        public Definition Definition { get; }
         public StorageType StorageType { get; }
-        public bool IsReadOnly => false;
         public bool HasValue => value != null;
         public string AsString() => value as string;
         public int AsInteger() => value is int i ? i : 0;
         public double AsDouble() => value is double d ? d : 0;
-        public string AsValueString() => StorageType == StorageType.String ? AsString() : value == null ? null : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
         public bool Set(string v) => Store(StorageType.String, v);
         public bool Set(int v) => Store(StorageType.Integer, v);
         public bool Set(double v) => Store(StorageType.Double, v);
@@ -106,7 +96,7 @@ namespace Autodesk.Revit.DB
             if (parameters.TryGetValue(guid, out var p)) return p;
             var binding = Document?.Bindings.FirstOrDefault(b => b.Guid == guid && b.Categories.Contains(BuiltInCategory));
             if (binding == null) return null;
-            return parameters[guid] = new Parameter(this, guid, binding.Name, binding.Type);
+            return parameters[guid] = new Parameter(this, binding.Type);
         }
 
         public Entity GetEntity(Schema schema) => entities.TryGetValue(schema.GUID, out var e) ? e : new Entity();
@@ -216,7 +206,6 @@ namespace Autodesk.Revit.DB
 
     public class ScheduleDefinition
     {
-        public ElementId CategoryId { get; internal set; }
         public ElementId AreaSchemeId { get; internal set; }
     }
 
@@ -229,7 +218,7 @@ namespace Autodesk.Revit.DB
             {
                 BuiltInCategory = BuiltInCategory.OST_Schedules,
                 Name = "Schedule",
-                Definition = new ScheduleDefinition { CategoryId = categoryId, AreaSchemeId = areaSchemeId }
+                Definition = new ScheduleDefinition { AreaSchemeId = areaSchemeId }
             });
     }
 
@@ -281,13 +270,6 @@ namespace Autodesk.Revit.DB
         public bool IsModifiable => openTransactions > 0;
 
         public Element GetElement(ElementId id) => id == null ? null : Elements.FirstOrDefault(e => e.Id.Equals(id));
-
-        public ICollection<ElementId> Delete(ElementId id)
-        {
-            EnsureModifiable();
-            Elements.RemoveAll(e => e.Id.Equals(id));
-            return new List<ElementId> { id };
-        }
 
         /// <summary>Stand-in only: binds a shared parameter to categories.</summary>
         public void BindParameter(Guid guid, string name, StorageType type, params BuiltInCategory[] categories)
@@ -356,7 +338,6 @@ namespace Autodesk.Revit.DB
         }
         public IList<Element> ToElements() => elements.ToList();
         public ICollection<ElementId> ToElementIds() => elements.Select(e => e.Id).ToList();
-        public Element FirstElement() => elements.FirstOrDefault();
         public IEnumerator<Element> GetEnumerator() => elements.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }

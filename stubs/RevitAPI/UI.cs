@@ -210,10 +210,9 @@ namespace Autodesk.Revit.UI.Selection
     public class Selection
     {
         private readonly Document document;
-        private ICollection<ElementId> ids = new List<ElementId>();
+        private readonly List<ElementId> ids = new List<ElementId>();
         internal Selection(Document document) { this.document = document; }
         public ICollection<ElementId> GetElementIds() => ids.ToList();
-        public void SetElementIds(ICollection<ElementId> elementIds) { ids = elementIds.ToList(); }
 
         /// <summary>The stand-in picks every element of the active view that the filter allows.</summary>
         public IList<Reference> PickObjects(ObjectType objectType, ISelectionFilter selectionFilter, string statusPrompt)

@@ -39,6 +39,5 @@ namespace Zenvavan.TalvaVel.Tools.Area.Model
         public ElementId Id { get; }
         public string Name { get; }
         public ItemType ItemType { get; }
-        public override string ToString() => Name;
     }
 }

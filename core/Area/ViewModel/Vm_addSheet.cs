@@ -17,10 +17,15 @@ namespace Zenvavan.TalvaVel.Tools.Area.ViewModel
     /// <summary>Puts each checked area plan on a new sheet of its name; the sheets become area sheets.</summary>
     public class Vm_addSheet : Vm_closable
     {
+        private readonly IServiceSheetData sheetData;
+        private readonly IServiceViewportData viewportData;
         private Documents docs;
 
         public Vm_addSheet(IServiceSheetData sheets, IServiceViewportData viewports)
         {
+            sheetData = sheets;
+            viewportData = viewports;
+            // The command holds its action weakly: it may use only this, not the parameters.
             Add = new RelayCommand(() =>
             {
                 var doc = docs.Doc;
@@ -29,8 +34,8 @@ namespace Zenvavan.TalvaVel.Tools.Area.ViewModel
                     new Operator().RunOperation(new GetDataArea(doc), out DataArea data);
                     foreach (var item in Plans.Where(p => p.IsChecked))
                     {
-                        var sheet = sheets.CreateSheet(item.Name);
-                        viewports.Place(sheet, (View)doc.GetElement(item.Id));
+                        var sheet = sheetData.CreateSheet(item.Name);
+                        viewportData.Place(sheet, (View)doc.GetElement(item.Id));
                         data.AreaSheetIds.Add(sheet.Id.IntegerValue);
                     }
                     new SetDataArea(doc, data).Execute();
