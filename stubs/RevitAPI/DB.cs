@@ -27,24 +27,19 @@ namespace Autodesk.Revit.DB
 
     public class XYZ
     {
-        public XYZ(double x, double y, double z) { X = x; Y = y; Z = z; }
-        public double X { get; }
-        public double Y { get; }
+        public XYZ(double x, double y, double z) { Z = z; }
         public double Z { get; }
     }
 
     public class UV
     {
-        public UV(double u, double v) { U = u; V = v; }
-        public double U { get; }
-        public double V { get; }
+        public UV(double u, double v) { }
     }
 
     public class Category
     {
-        internal Category(BuiltInCategory bic) { Id = new ElementId(bic); Name = bic.ToString().Substring(4); }
+        internal Category(BuiltInCategory bic) { Id = new ElementId(bic); }
         public ElementId Id { get; }
-        public string Name { get; }
     }
 
     public class Parameter
