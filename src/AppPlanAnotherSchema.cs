@@ -13,6 +13,7 @@ namespace Zenvavan.TalvaVel.Tools.UI
             CachedDocs.RunExt((docs) =>
             {
                 var lic = 0;
+                Tools.Model.Licence.CheckConfig();
                 // The Action is sent synchronously; a recipient sets lic, otherwise it stays 0 and
                 // no window opens.
                 Messenger.Default.Send(new Action<int>((d) => { lic = d; }));

@@ -81,8 +81,9 @@ namespace Zenvavan.TalvaVel.Tools.UI
 
                 // Each registration uses its own token, so each can be removed separately after
                 // the dialog closes. The answers capture locals, so the messenger keeps them alive.
-                Messenger.Default.Register<Action<ElementId>>(docs.Doc.ActiveView.Id,
-                    (e) => { e(docs.Doc.ActiveView.Id); }, true);
+                var viewId = docs.Doc.ActiveView.Id;
+                Messenger.Default.Register<Action<ElementId>>(viewId,
+                    (e) => { e(viewId); }, true);
 
                 Messenger.Default.Register<Action<List<ElementId>>>(areas,
                    (e) => { e(areas); }, true);
@@ -97,7 +98,7 @@ namespace Zenvavan.TalvaVel.Tools.UI
                 // Unregister after the modal window closes so later runs do not receive stale
                 // documents, view or area list.
                 Messenger.Default.Unregister(this);
-                Messenger.Default.Unregister(docs.Doc.ActiveView.Id);
+                Messenger.Default.Unregister(viewId);
                 Messenger.Default.Unregister(areas);
             });
         }

@@ -28,6 +28,7 @@ namespace Zenvavan.TalvaVel.Tools.Setting.ViewModel
             AreaIds = picked ?? (View == null ? new List<ElementId>()
                 : new FilteredElementCollector(docs.Doc, View.Id).OfCategory(BuiltInCategory.OST_Areas).ToElementIds().ToList());
             Load(ListOfParameters.Get.Area, Areas().ToList());
+            RaisePropertyChanged(string.Empty);
         }
 
         protected override void SaveValues() => Write(Areas());

@@ -28,6 +28,7 @@ namespace Zenvavan.TalvaVel.Tools.Setting.ViewModel
             Docs = docs;
             View = null;
             MessengerInstance.Send(new Action<ElementId>(id => View = docs.Doc.GetElement(id) as View));
+            RaisePropertyChanged(string.Empty);
             Levels.Clear();
             if (!(View is ViewPlan view) || view.AreaScheme == null)
                 return;
