@@ -8,6 +8,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.View
     {
         public PageForDockable()
         {
+            double fontSize = 0;
             this.Loaded += new RoutedEventHandler(delegate(object s, RoutedEventArgs e)
             {
                 // Runs on Loaded, once the page has a presentation source. At 150% scaling M11 is
@@ -20,7 +21,12 @@ namespace Zenvavan.TalvaVel.Tools.UI.View
                 }
                 this.LayoutTransform = dpiTransform;
 
-                this.FontSize *= m.M11;
+                // Scaled from the size before the first load, so a later Loaded does not scale it again.
+                if (fontSize == 0)
+                {
+                    fontSize = this.FontSize;
+                }
+                this.FontSize = fontSize * m.M11;
 
             });
         }

@@ -72,9 +72,9 @@ namespace Zenvavan.TalvaVel.Tools.UI.View.BuildingProperty
             }
             else
             {
-                // Any other project type closes the window at once. Execution then still reaches
-                // the body registration and InitializeComponent below.
+                // Any other project type closes the window at once and registers nothing more.
                 this.Close();
+                return;
             }
             // The body view model is registered only after the IBuildingParameters registration
             // above, and before InitializeComponent so the BuildingProperty binding resolves.
