@@ -13,8 +13,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Converter
             object parameter, CultureInfo culture)
         {
 
-            var bValue = value is bool ? (bool)value : false;
-            if (value is bool)
+            if (value is bool bValue)
             {
                 if (bValue)
                 {

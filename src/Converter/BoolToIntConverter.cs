@@ -13,11 +13,10 @@ namespace Zenvavan.TalvaVel.Tools.UI.Converter
         public object Convert(object value, Type targetType,
             object parameter, CultureInfo culture)
         {
-            var param = value as string;
-            if (value is string)
+            if (value is string text)
             {
                 // Only the exact text "0" is false; "", "no" or any other string reads as true.
-                if (param == "0")
+                if (text == "0")
                 {
                     return false;
                 }
@@ -32,8 +31,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Converter
             object parameter, CultureInfo culture)
         {
             // A round trip changes a non-"0" string such as "2" into "1".
-            var isEnabled = value is bool ? (bool)value : false;
-            if (value is bool)
+            if (value is bool isEnabled)
             {
                 if (isEnabled)
                 {

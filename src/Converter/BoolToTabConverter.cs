@@ -13,8 +13,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Converter
         public object Convert(object value, Type targetType,
             object parameter, CultureInfo culture)
         {
-            var isEnabled = value is bool ? (bool)value : false;
-            if (value is bool)
+            if (value is bool isEnabled)
             {
                 if (isEnabled)
                 {

@@ -15,9 +15,8 @@ namespace Zenvavan.TalvaVel.Tools.UI.Converter
   {
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
-      var type = value is CategoryType ? (CategoryType)value : 0;
       var param = parameter as string;
-      if (value is CategoryType)
+      if (value is CategoryType type)
       {
         if (param != null)
         {

@@ -20,12 +20,10 @@ namespace Zenvavan.TalvaVel.Tools.UI.Converter
             // With no picked date the current text is shown unchanged.
             if (value[1] != null)
             {
-                var newDate = value[1] is DateTime ? (DateTime)value[1] : new DateTime();
                 // Writes only when the view model is registered; otherwise the old text stays.
-                if (value[1] is DateTime && SimpleIoc.Default.IsRegistered<Vm_projectParameters>())
+                if (value[1] is DateTime newDate && SimpleIoc.Default.IsRegistered<Vm_projectParameters>())
                 {
-                    var guid = value[2] is Guid ? (Guid)value[2] : new Guid();
-                    if (value[2] is Guid)
+                    if (value[2] is Guid guid)
                     {
                         // The first project parameter with the matching Guid is updated as a side
                         // effect of conversion.

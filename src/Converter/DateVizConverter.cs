@@ -16,8 +16,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Converter
   {
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
-      var type = value is CategoryType ? (CategoryType)value : 0;
-      if (value is CategoryType)
+      if (value is CategoryType type)
       {
         if (type == CategoryType.Character)
         {

@@ -17,8 +17,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Converter
     {
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            var guid = values[0] is Guid ? (Guid)values[0] : new Guid();
-            if (values[0] is Guid &&
+            if (values[0] is Guid guid &&
                 values[1] is IEnumerable<Parameter> parameters)
             {
                 // Count() enumerates the whole sequence each time the binding updates.

@@ -15,10 +15,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Converter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // Values that are not a Guid fall back to visible below, so the empty Guid here is
-            // never compared.
-            var guid = value is Guid g ? g : new Guid();
-            if (value is Guid)
+            if (value is Guid guid)
             {
                 if (guid == ListOfParameters.Get.DateEnd.Guid || (guid == ListOfParameters.Get.DateStart.Guid) || (guid == ListOfParameters.Get.Scale.Guid))
                 {

@@ -13,16 +13,15 @@ namespace Zenvavan.TalvaVel.Tools.UI.Converter
         public object Convert(object value, Type targetType,
             object parameter, CultureInfo culture)
         {
-            var isEnabled = value as string;
-            if (value is string)
+            if (value is string path)
             {
-                if(string.IsNullOrEmpty(isEnabled))
+                if(string.IsNullOrEmpty(path))
                 {
                     return "unknown";
                 }
                 else
                 {
-                    return isEnabled;
+                    return path;
                 }
             }
             return value;

@@ -15,9 +15,8 @@ namespace Zenvavan.TalvaVel.Tools.UI.Converter
   {
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
-      var type = value is ProjectType ? (ProjectType)value : 0;
       var param = parameter as string;
-      if (value is ProjectType)
+      if (value is ProjectType type)
       {
         // Without a string parameter, or with a non-ProjectType value, the field stays visible.
         if (param != null)

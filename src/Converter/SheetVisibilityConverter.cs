@@ -15,8 +15,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Converter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var type = value is ItemType ? (ItemType)value : 0;
-            if (value is ItemType)
+            if (value is ItemType type)
             {
                 if (type == ItemType.IfcSheet)
                 {

@@ -14,8 +14,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Converter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var guid = value is Guid ? (Guid)value : new Guid();
-            if (value is Guid)
+            if (value is Guid guid)
             {
                 // Compares against the id held by ListOfParameters.Get when the binding runs.
                 if (ListOfParameters.Get.CacheAltitude0Level.Guid == guid)

@@ -15,10 +15,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Converter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // The default of 0 is used only if the value is not a PointType, and that path returns
-            // before the comparison.
-            var type = value is Vm_groupProperty.PointType ? (Vm_groupProperty.PointType)value : 0;
-            if (value is Vm_groupProperty.PointType)
+            if (value is Vm_groupProperty.PointType type)
             {
                 if (type == Vm_groupProperty.PointType.Coordinate)
                 {
