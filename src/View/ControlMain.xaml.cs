@@ -668,8 +668,6 @@ namespace Zenvavan.TalvaVel.Tools.UI.View
           .Where(e => schemeNames.FirstOrDefault(s => s == e.AreaScheme.Name) != null)
           .ToList();
 
-      var cnt0 = plansAll.Count();
-
       // get all viewports
       IEnumerable<Viewport> viewports = new FilteredElementCollector(doc)
           .OfClass(typeof(Viewport))
@@ -684,7 +682,6 @@ namespace Zenvavan.TalvaVel.Tools.UI.View
           plansAll.Remove(view);
       }
 
-      var cnt1 = plansAll.Count();
       if (plansAll.Count() <= 0)
       {
         MessageBox.Show("All Area plans are already placed on other sheets.", "Attention!");

@@ -78,13 +78,9 @@ namespace Zenvavan.TalvaVel.Tools.UI.View
                 Close();
             }
         }
-        /// <summary>
-        /// Casts the instance to Vm_parameters to call Initialize; Vm_areaParameters has to stay a
-        /// Vm_parameters, or this cast throws.
-        /// </summary>
         public void Initialize(Zenvavan.CachedDocs.Documents docs)
         {
-            ((Vm_parameters)SimpleIoc.Default.GetInstance<Vm_areaParameters>()).Initialize(docs);
+            SimpleIoc.Default.GetInstance<Vm_areaParameters>().Initialize(docs);
         }
 
         /// <summary>Puts the code chosen in the project type's code list into the category-code parameter.</summary>
