@@ -37,14 +37,14 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
         {
             try
             {
-                if (value is string content1) { }
-                else if (value is Model.Parameter.Category content2)
+                if (value is string content) { }
+                else if (value is Model.Parameter.Category category)
                 {
-                    content1 = content2.Name;
+                    content = category.Name;
                 }
                 else
                 {
-                    content1 = null;
+                    content = null;
                 }
                 string guid = Wrapper.ParameterGuid;
                 Vm_errors errors = null;
@@ -75,7 +75,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
                 if (p != null && p.Required && !p.IsDifferentValues)
                 {
                     // A duplicate area ID is recorded as a failure too, so Save stays disabled.
-                    var checkIdNumber = this.CheckIdNumber(vm, p, content1);
+                    var checkIdNumber = this.CheckIdNumber(vm, p, content);
                     if (checkIdNumber != null)
                     {
                         errors.Validate(guid, false);
@@ -89,7 +89,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
                             // Group separators and spaces are removed and a comma becomes a point
                             // before an invariant parse. Unlike the non-required rule, null or
                             // empty text fails here.
-                            var text1 = content1?
+                            var text1 = content?
                                 .Replace(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberGroupSeparator, string.Empty)
                                 .Replace(" ", string.Empty)
                                 .Replace(',', '.');
@@ -110,7 +110,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
 
                         case ParameterType.Number:
                             double d = 0;
-                            var text2 = content1?
+                            var text2 = content?
                                .Replace(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberGroupSeparator, string.Empty)
                                .Replace(" ", string.Empty)
                                .Replace(',', '.');
@@ -129,7 +129,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
 
                         case ParameterType.Length:
                             double l = 0;
-                            var text3 = content1?
+                            var text3 = content?
                                 .Replace(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberGroupSeparator, string.Empty)
                                 .Replace(" ", string.Empty)
                                 .Replace(',', '.');
@@ -152,7 +152,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
                                 if (p.Guid == ListOfParameters.Get.OldFloorElevation.Guid)
                                 {
                                     double h = 0;
-                                    var text4 = content1?
+                                    var text4 = content?
                                         .Replace(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberGroupSeparator, string.Empty)
                                         .Replace(" ", string.Empty)
                                         .Replace(',', '.');
@@ -170,7 +170,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
                                 }
                                 else
                                 {
-                                    if (!string.IsNullOrEmpty(content1))
+                                    if (!string.IsNullOrEmpty(content))
                                     {
                                         errors.Validate(guid, true);
 
@@ -186,7 +186,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
                             }
                             else
                             {
-                                if (!string.IsNullOrEmpty(content1))
+                                if (!string.IsNullOrEmpty(content))
                                 {
                                     errors.Validate(guid, true);
 
@@ -223,21 +223,21 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
             {
                 if (ap.View != null)
                 {
-                    var els1 = new FilteredElementCollector(ap.Docs.Doc, ap.View.Id).OfClass(typeof(SpatialElement))
+                    var areas = new FilteredElementCollector(ap.Docs.Doc, ap.View.Id).OfClass(typeof(SpatialElement))
                     .OfCategory(BuiltInCategory.OST_Areas).ToElements();
-                    var els2 = new List<Element>();
-                    foreach (var e2 in els1)
+                    var otherAreas = new List<Element>();
+                    foreach (var area in areas)
                     {
-                        if (!ap.AreaIds.Contains(e2.Id))
+                        if (!ap.AreaIds.Contains(area.Id))
                         {
-                            els2.Add(e2);
+                            otherAreas.Add(area);
                         }
                     }
                     // Non-integer input skips the uniqueness check, so the type check decides the
                     // result.
                     if (int.TryParse(st, out int num))
                     {
-                        var el = els2.FirstOrDefault(e
+                        var el = otherAreas.FirstOrDefault(e
                           => Service.Utility.GetParameter2(e, tp.Guid) is Autodesk.Revit.DB.Parameter p2 && p2.AsInteger() == num);
                         if (el != null)
                         {

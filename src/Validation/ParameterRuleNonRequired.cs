@@ -37,14 +37,14 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
         {
             try
             {
-                if (value is string content1) { }
-                else if (value is Model.Parameter.Category content2)
+                if (value is string content) { }
+                else if (value is Model.Parameter.Category category)
                 {
-                    content1 = content2.Name;
+                    content = category.Name;
                 }
                 else
                 {
-                    content1 = null;
+                    content = null;
                 }
                 string guid = Wrapper.ParameterGuid;
 
@@ -76,7 +76,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
                 {
                     // The area ID uniqueness check runs before the type check and takes priority
                     // when it fails.
-                    var checkIdNumber = this.CheckIdNumber(vm, p, content1);
+                    var checkIdNumber = this.CheckIdNumber(vm, p, content);
                     if (checkIdNumber != null)
                     {
                         return checkIdNumber;
@@ -89,7 +89,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
                             // group separators and spaces are removed and a comma becomes a
                             // decimal point. With a group separator of ".", "1.234,5" becomes
                             // "1234.5".
-                            var text1 = content1?
+                            var text1 = content?
                                 .Replace(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberGroupSeparator, string.Empty)
                                 .Replace(" ", string.Empty)
                                 .Replace(',', '.');
@@ -98,7 +98,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
                             return isInt == true ? new ValidationResult(true, null) : new ValidationResult(false, MyAppResource.checkValueInt);
                         case ParameterType.Number:
                             double d = 0;
-                            var text2 = content1?
+                            var text2 = content?
                                 .Replace(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberGroupSeparator, string.Empty)
                                 .Replace(" ", string.Empty)
                                 .Replace(',', '.');
@@ -108,7 +108,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
                             return isDouble == true ? new ValidationResult(true, null) : new ValidationResult(false, MyAppResource.checkValueDouble);
                         case ParameterType.Length:
                             double l = 0;
-                            var text3 = content1?
+                            var text3 = content?
                                 .Replace(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberGroupSeparator, string.Empty)
                                 .Replace(" ", string.Empty)
                                 .Replace(',', '.');
@@ -126,7 +126,7 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
                                 if (p.Guid == ListOfParameters.Get.OldFloorElevation.Guid)
                                 {
                                     double h = 0;
-                                    var text4 = content1?
+                                    var text4 = content?
                                         .Replace(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberGroupSeparator, string.Empty)
                                         .Replace(" ", string.Empty)
                                         .Replace(',', '.');
@@ -170,21 +170,21 @@ namespace Zenvavan.TalvaVel.Tools.UI.Validation
             {
                 if (ap.View != null)
                 {
-                    var els1 = new FilteredElementCollector(ap.Docs.Doc, ap.View.Id).OfClass(typeof(SpatialElement))
+                    var areas = new FilteredElementCollector(ap.Docs.Doc, ap.View.Id).OfClass(typeof(SpatialElement))
                     .OfCategory(BuiltInCategory.OST_Areas).ToElements();
-                    var els2 = new List<Element>();
-                    foreach (var e2 in els1)
+                    var otherAreas = new List<Element>();
+                    foreach (var area in areas)
                     {
                         // Areas in ap.AreaIds are left out, so the areas being edited are not
                         // compared with their own values.
-                        if (!ap.AreaIds.Contains(e2.Id))
+                        if (!ap.AreaIds.Contains(area.Id))
                         {
-                            els2.Add(e2);
+                            otherAreas.Add(area);
                         }
                     }
                     if (int.TryParse(st, out int num))
                     {
-                        var el = els2.FirstOrDefault(e
+                        var el = otherAreas.FirstOrDefault(e
                           => Service.Utility.GetParameter2(e, tp.Guid) is Autodesk.Revit.DB.Parameter p2 && p2.AsInteger() == num);
                         if (el != null)
                         {
