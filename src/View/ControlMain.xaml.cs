@@ -631,9 +631,9 @@ namespace Zenvavan.TalvaVel.Tools.UI.View
         {
           if (dataArea.AreaSheetIds.Contains(sheet.Id.IntegerValue))
           {
-            var areaRemove = sheetsAll.FirstOrDefault(e => e.Id.IntegerValue == sheet.Id.IntegerValue);
-            if (areaRemove != null)
-              sheetsAll.Remove(areaRemove);
+            var sheetRemove = sheetsAll.FirstOrDefault(e => e.Id.IntegerValue == sheet.Id.IntegerValue);
+            if (sheetRemove != null)
+              sheetsAll.Remove(sheetRemove);
           }
         }
       }

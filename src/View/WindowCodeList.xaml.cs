@@ -21,12 +21,12 @@ namespace Zenvavan.TalvaVel.Tools.UI.View
         /// </summary>
         public Category SelCategory { get; set; }
        
-        public WindowCodeList(Document doc, DataArea adata)
+        public WindowCodeList(Document doc, DataArea data)
         {
             Title = "Auto Area Calculation";
             InitializeComponent();
 
-            List<Category> allCategories = Category.GetCategories(adata.ProjectType);
+            List<Category> allCategories = Category.GetCategories(data.ProjectType);
 
             // Drops the first entry when its Code is null or empty. An empty list makes ElementAt
             // throw.
